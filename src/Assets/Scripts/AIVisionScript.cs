@@ -1,0 +1,389 @@
+using UnityEngine;
+using UnityEngine.AI;
+using System.Collections;
+using Random = UnityEngine.Random;
+
+public class AIVisionScript : MonoBehaviour
+{
+    public GameObject scaredface;
+    public GameObject normalface;
+    public Transform player;
+    public float fovlimit;
+    public float FovRange;
+    public Transform exit;
+
+    public int witnesslayernumber;
+    public int deadbodylayernumber;
+    public int Playerlayernumber;
+
+    [HideInInspector]
+    public bool founddeadbody;
+    [HideInInspector]
+    public bool witness;
+    [HideInInspector]
+    public bool panic;
+    [HideInInspector]
+    public bool CanSeePlayer;
+
+    [HideInInspector]
+    public float distancetoplayer;
+
+    private AudioSource audioorigin;
+    private RaycastHit rayhit;
+    public screams screams;
+    private Vector3 raycastposition;
+
+    private Vector3 ray1transformforward;
+    private Vector3 ray2transformforward;
+    private Vector3 ray3transformforward;
+    private Vector3 ray4transformforward;
+
+    private Quaternion rayr;
+    private Quaternion rayr2;
+    private Quaternion rayr3;
+    private Quaternion rayr4;
+
+    private int randomscream;
+
+    private NavMeshAgent navegation;
+    private routine myroutine;
+    private Animation state;
+    private Movement playerscript;
+    private inventory inventory;
+
+    void Awake()
+    {
+        myroutine = GetComponent<routine>();
+        navegation = GetComponent<NavMeshAgent>();
+        navegation.acceleration = 1e+13f;
+        navegation.angularSpeed = 1000;
+        audioorigin = GetComponent<AudioSource>();
+        state = GetComponent<Animation>();
+        playerscript = player.GetComponent<Movement>();
+        inventory = player.GetComponent<inventory>();
+    }
+
+    private void Start()
+    {
+        witness = false;
+    }
+
+
+    private void Update()
+    {
+
+        raycastposition = new Vector3(transform.position.x, transform.position.y + 0.1f, transform.position.z);
+        raycastassingvalues();
+        gotoexti();
+        panicalert();
+        playerinfov();
+        distancetoplayer = Vector3.Distance(transform.position, player.position);
+        if (witness)
+        {
+            if (!navegation.enabled)
+            {
+                Vector3 targetVector = new Vector3(player.transform.position.x, transform.position.y, player.transform.position.z);
+                transform.LookAt(targetVector);
+            }
+
+            if (playerscript.enabled)
+            {
+                StartCoroutine(scape());
+            }
+        }
+
+        distancetoplayer = Vector3.Distance(transform.position, player.position);
+
+    }
+
+
+    private void raycastassingvalues()
+    {
+        rayr = Quaternion.Euler(0, 10, 0);
+        rayr2 = Quaternion.Euler(0, -10, 0);
+        rayr3 = Quaternion.Euler(0, 20, 0);
+        rayr4 = Quaternion.Euler(0, -20, 0);
+
+        ray1transformforward = rayr * transform.forward;
+        ray2transformforward = rayr2 * transform.forward;
+        ray3transformforward = rayr3 * transform.forward;
+        ray4transformforward = rayr4 * transform.forward;
+
+
+        Debug.DrawRay(raycastposition, transform.forward * fovlimit, Color.green);
+        Debug.DrawRay(raycastposition, ray1transformforward * fovlimit, Color.red);
+        Debug.DrawRay(raycastposition, ray2transformforward * fovlimit, Color.red);
+        Debug.DrawRay(raycastposition, ray3transformforward * fovlimit, Color.red);
+        Debug.DrawRay(raycastposition, ray4transformforward * fovlimit, Color.red);
+    }
+    private void panicalert()
+    {
+        if (panic)
+        {
+            if (navegation.enabled == true)
+            {
+                if (navegation.speed >= 3)
+                {
+                    state.Play("f02_newSprint_00");
+                }
+            }
+            
+        }
+        else
+        {
+
+          if (returnhit1layerpanic() == true) return;
+          else if (returnhit2layerpanic() == true) return;
+          else if (returnhit3layerpanic() == true) return;
+          else if (returnhit4layerpanic() == true) return;
+          else if (returnhit5layerpanic() == true) return;
+        }
+    }
+    private bool returnhit1layerpanic()
+    {
+        if (panic == false)
+        if (Physics.Raycast(raycastposition, transform.forward, out rayhit, fovlimit))
+        {
+            if (rayhit.transform.gameObject.layer == witnesslayernumber)
+            {
+                normalface.SetActive(false);
+                scaredface.SetActive(true);
+                myroutine.enabled = false;
+                navegation.enabled = false;
+                witness = true;
+                panic = true;
+
+                randomscreams();
+                audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
+                state.Play("f02_scaredIdle_00");
+            }
+
+                    if (rayhit.transform.gameObject.layer == deadbodylayernumber)
+                    {
+                        myroutine.enabled = false;
+                        navegation.enabled = false;
+                        founddeadbody = true;
+                        panic = true;
+                        Vector3 targetVector = new Vector3(rayhit.transform.position.x, transform.position.y, rayhit.transform.position.z);
+                        transform.LookAt(targetVector);
+
+                        randomscreams();
+                        audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
+                        state.Play("f02_scaredIdle_00");
+                    }
+        }
+        return panic;
+    }
+    private bool returnhit2layerpanic()
+    {
+        if (panic == false)
+        if (Physics.Raycast(raycastposition, ray1transformforward, out rayhit, fovlimit))
+        {
+            if (rayhit.transform.gameObject.layer == witnesslayernumber)
+            {
+                myroutine.enabled = false;
+                navegation.enabled = false;
+                witness = true;
+                panic = true;
+
+                randomscreams();
+                audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
+                state.Play("f02_scaredIdle_00");
+            }
+
+                    if (rayhit.transform.gameObject.layer == deadbodylayernumber)
+                    {
+                        myroutine.enabled = false;
+                        navegation.enabled = false;
+                        founddeadbody = true;
+                        panic = true;
+
+                        randomscreams();
+                        audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
+                        Vector3 targetVector = new Vector3(rayhit.transform.position.x, transform.position.y, rayhit.transform.position.z);
+                        transform.LookAt(targetVector);
+                        state.Play("f02_scaredIdle_00");
+                    }
+        }
+        return panic;
+    }
+    private bool returnhit3layerpanic()
+    {
+        if (panic == false)
+        if (Physics.Raycast(raycastposition, ray2transformforward, out rayhit, fovlimit))
+        {
+            if (rayhit.transform.gameObject.layer == witnesslayernumber)
+            {
+                myroutine.enabled = false;
+                navegation.enabled = false;
+                witness = true;
+                panic = true;
+
+                randomscreams();
+                audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
+                state.Play("f02_scaredIdle_00");
+            }
+
+                    if (rayhit.transform.gameObject.layer == deadbodylayernumber)
+                    {
+                        myroutine.enabled = false;
+                        navegation.enabled = false;
+                        founddeadbody = true;
+                        panic = true;
+
+                        randomscreams();
+                        audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
+                        Vector3 targetVector = new Vector3(rayhit.transform.position.x, transform.position.y, rayhit.transform.position.z);
+                        transform.LookAt(targetVector);
+                        state.Play("f02_scaredIdle_00");
+                    }
+        }
+        return panic;
+    }
+    private bool returnhit4layerpanic()
+    {
+        if (panic == false)
+        if (Physics.Raycast(raycastposition, ray3transformforward, out rayhit, fovlimit))
+        {
+            if (rayhit.transform.gameObject.layer == witnesslayernumber)
+            {
+                myroutine.enabled = false;
+                navegation.enabled = false;
+                witness = true;
+                panic = true;
+
+                randomscreams();
+                audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
+                state.Play("f02_scaredIdle_00");
+            }
+
+                    if (rayhit.transform.gameObject.layer == deadbodylayernumber)
+                    {
+                        myroutine.enabled = false;
+                        navegation.enabled = false;
+                        founddeadbody = true;
+                        panic = true;
+
+                        randomscreams();
+                        audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
+                        Vector3 targetVector = new Vector3(rayhit.transform.position.x, transform.position.y, rayhit.transform.position.z);
+                        transform.LookAt(targetVector);
+                        state.Play("f02_scaredIdle_00");
+                    }
+        }
+        return panic;
+    }
+    private bool returnhit5layerpanic()
+    {
+        if (panic == false)
+        if (Physics.Raycast(raycastposition, ray4transformforward, out rayhit, fovlimit))
+        {
+            if (rayhit.transform.gameObject.layer == witnesslayernumber)
+            {
+                myroutine.enabled = false;
+                navegation.enabled = false;
+                witness = true;
+                panic = true;
+
+                randomscreams();
+                audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
+                state.Play("f02_scaredIdle_00");
+            }
+
+                    if (rayhit.transform.gameObject.layer == deadbodylayernumber)
+                    {
+                        myroutine.enabled = false;
+                        navegation.enabled = false;
+                        founddeadbody = true;
+                        panic = true;
+
+                        randomscreams();
+                        audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
+                        Vector3 targetVector = new Vector3(rayhit.transform.position.x, transform.position.y, rayhit.transform.position.z);
+                        transform.LookAt(targetVector);
+                        state.Play("f02_scaredIdle_00");
+                    }
+        }
+        return panic;
+    }
+
+    private void randomscreams()
+    {
+        randomscream = UnityEngine.Random.Range(0, 10);
+    }
+
+    private void gotoexti()
+    {
+        if (panic)
+        {
+            if (playerscript.enabled)
+            {
+                if (witness)
+                {
+                    if (playerscript.enabled)
+                    {
+                        StartCoroutine(scape());
+                    }
+                }
+            }
+        }
+        if (panic)
+        {
+            if (founddeadbody)
+                StartCoroutine(scape());
+        }
+    }
+
+    private IEnumerator ReactionTime()
+    {
+        yield return new WaitForSeconds(0);
+    }
+
+    private void playerinfov()
+    {
+        Vector3 targetDir = new Vector3(transform.position.x - player.position.x, transform.position.y, transform.position.z - player.position.z);
+        RaycastHit playerray;
+        float distanceint = Vector3.Distance(transform.position, player.position);
+        float insidedistance = targetDir.x;
+
+
+            if (distancetoplayer <= 10.03063f)
+            {
+                  // Draws the raycast in the scene window.
+                if (CanSeePlayer)
+                {
+                    Debug.DrawRay(raycastposition, targetDir.normalized / -1 * distanceint, Color.green);
+                }
+                else
+                {
+                    Debug.DrawRay(raycastposition, targetDir.normalized / -1 * distanceint, Color.red);
+                }
+
+                if (Physics.Raycast(transform.position, targetDir.normalized / -1, out playerray, distanceint))
+                {
+                    // Checks to see if the raycast hits the player.
+                    if(playerray.transform.gameObject.layer == Playerlayernumber && insidedistance <= 0.2f)
+                    {
+                        CanSeePlayer = true;
+                    }
+                    else
+                    {
+                        CanSeePlayer = false;
+                    }
+                }
+            }
+            else
+            {
+                CanSeePlayer = false;
+            }
+        }
+
+    private IEnumerator scape()
+    {
+        yield return new WaitForSeconds(3);
+        navegation.enabled = true;
+        navegation.speed = 3.5f;
+        navegation.destination = exit.position;
+    }
+    
+    }
