@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class weapondata : MonoBehaviour
+{
+    public bool smallweapon;
+}
