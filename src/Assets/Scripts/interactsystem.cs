@@ -35,6 +35,13 @@ public class interactsystem : MonoBehaviour
        statetext = indicator.transform.GetChild(2).gameObject.GetComponentInChildren<Text>();
        fillcircle = indicator.transform.GetChild(1).gameObject.GetComponentInChildren<Image>();
         fillcircle.fillAmount = 0;
+        if (pressEkey == true)
+            keypress = "E";
+        if (pressRkey == true)
+            keypress = "R";
+        if (PressFkey == true)
+            keypress = "F";
+        state = "pick up";
     }
 
 

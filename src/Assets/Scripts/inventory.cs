@@ -137,6 +137,18 @@ public class inventory : MonoBehaviour
                 }
             }
         }
+
+        if (selectedslot != 4 && weapons[selectedslot] == null && interactsystem.fillcircle.fillAmount == 1)
+        {
+            weapons[selectedslot] = interactsystem.closestweapon;
+            actualweapondata[selectedslot] = weapons[selectedslot].GetComponent<weapondata>();
+            weaponsrigidbodies[selectedslot] = weapons[selectedslot].GetComponent<Rigidbody>();
+            weaponsrigidbodies[selectedslot].isKinematic = true;
+            full[selectedslot] = true;
+            weapons[selectedslot].transform.SetParent(hand);
+            interactsystem.allweapons.Remove(weapons[selectedslot]);
+            interactsystem.fillcircle.fillAmount = 0f;
+        }
     }
 
     private void hideweapons()
