@@ -27,33 +27,20 @@ run(0.3f);
 s.movement.FUp();
 say($"picked up: {slots()}; hand closed: {hand.IsPlaying("f02_close_hand")}");
 
-s.inventory.slot2Down();
-run(0.1f);
-s.inventory.slot2Up();
-run(0.1f);
+scene.hold(s.inventory.slot2Down, s.inventory.slot2Up, 0.1f);
 say($"tap on slot 2: {slots()}; knife shown: {s.smallweapon.activeSelf}; hand closed: {hand.IsPlaying("f02_close_hand")}");
 s.player.transform.position = new Vector3(-4.2f, 0, 0);
-s.movement.FDown();
-run(0.6f);
-s.movement.FUp();
+scene.hold(s.movement.FDown, s.movement.FUp, 0.6f);
 say($"the axe, held F: {slots()}");
-s.inventory.slot1Down();
-run(0.1f);
-s.inventory.Slot1Up();
-run(0.1f);
+scene.hold(s.inventory.slot1Down, s.inventory.Slot1Up, 0.1f);
 say($"tap on slot 1: {slots()}; the axe drops: parent {s.bigweapon.transform.parent?.name ?? "none"}, kinematic {s.bigweapon.GetComponent<Rigidbody>().isKinematic}");
-s.inventory.slot1Down();
-run(0.6f);
-s.inventory.Slot1Up();
+scene.hold(s.inventory.slot1Down, s.inventory.Slot1Up, 0.6f);
 say($"slot 1 held: {slots()}; the knife drops with tag '{s.smallweapon.tag}'; weapons on the floor: {s.interactsystem.allweapons.Count}");
 
 s.player.transform.position = new Vector3(3.2f, 0, 0);
 run(0.1f);
 say($"the player walks to the door: {prompt(s.doorprompt)}");
-s.movement.EDown();
-run(0.5f);
-s.movement.EUp();
-run(0.1f);
+scene.hold(s.movement.EDown, s.movement.EUp, 0.5f);
 say($"held E: the door is open: {s.door.GetComponent<Animator>().GetBool("open")}; {prompt(s.doorprompt)}");
 
 s.crime.transform.position = new Vector3(0, 0, 4);

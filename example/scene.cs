@@ -1,5 +1,6 @@
 // The game's scene, built in code as Unity would load it: every script on its object, its fields set as in the editor.
 // The example runs it; the tests build on it too.
+using System;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
@@ -131,6 +132,15 @@ public class scene
         go.AddComponent<SphereCollider>().radius = 0.3f;
         go.SetActive(false);
         return go;
+    }
+
+    // Presses an on-screen button for that long at 50 frames a second, then lets it go for a tenth of a second.
+    public static void hold(Action down, Action up, float seconds)
+    {
+        down();
+        Engine.Run(seconds, 0.02f);
+        up();
+        Engine.Run(0.1f, 0.02f);
     }
 
     public static string label(GameObject prompt, int index)

@@ -108,7 +108,6 @@ namespace UnityEngine
         }
 
         public Transform GetChild(int index) => children[index];
-        public int childCount => children.Count;
     }
 
     public class Behaviour : Component

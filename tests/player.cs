@@ -8,18 +8,10 @@ public class player
     readonly scene s = new scene();
     static readonly Color grey = new Color(0.5377358f, 0.5377358f, 0.5377358f, 1f);
 
-    static void hold(Action down, Action up, float seconds)
-    {
-        down();
-        Engine.Run(seconds, 0.02f);
-        up();
-        Engine.Run(0.1f, 0.02f);
-    }
-
     void pick(GameObject weapon)
     {
         s.player.transform.position = weapon.transform.position + new Vector3(0, 0, 1);
-        hold(s.movement.FDown, s.movement.FUp, 0.6f);
+        scene.hold(s.movement.FDown, s.movement.FUp, 0.6f);
     }
 
     [Fact]
@@ -42,7 +34,7 @@ public class player
         s.movement.EUp();
         Engine.Run(0.1f, 0.02f);
         Assert.Equal(0, scene.fill(s.doorprompt));
-        hold(s.movement.EDown, s.movement.EUp, 0.5f);
+        scene.hold(s.movement.EDown, s.movement.EUp, 0.5f);
         Assert.False(animator.GetBool("open"));
         Assert.Equal("open", scene.label(s.doorprompt, 2));
     }
@@ -85,7 +77,7 @@ public class player
     public void a_full_circle_puts_the_closest_weapon_into_the_selected_empty_slot()
     {
         Engine.Frame(0.02f);
-        hold(s.inventory.slot2Down, s.inventory.slot2Up, 0.1f);
+        scene.hold(s.inventory.slot2Down, s.inventory.slot2Up, 0.1f);
         pick(s.smallweapon);
         Assert.Same(s.smallweapon, s.inventory.weapons[1]);
         Assert.Same(s.smallweapon.GetComponent<weapondata>(), s.inventory.actualweapondata[1]);
@@ -105,13 +97,13 @@ public class player
         var animation = s.player.GetComponent<Animation>();
         Image[] icons = s.inventory.weaponsimages, frames = s.inventory.weaponsslots;
         pick(s.smallweapon);
-        hold(s.inventory.slot2Down, s.inventory.slot2Up, 0.1f);
+        scene.hold(s.inventory.slot2Down, s.inventory.slot2Up, 0.1f);
         pick(s.bigweapon);
         Assert.Equal(new[] { Color.white, grey, Color.white }, Array.ConvertAll(frames, f => f.color));
         Assert.Equal(new[] { true, true, false }, Array.ConvertAll(icons, i => i.enabled));
         Assert.False(s.smallweapon.activeSelf);
         Assert.True(animation.IsPlaying("f02_close_hand"));
-        hold(s.inventory.slot1Down, s.inventory.Slot1Up, 0.1f);
+        scene.hold(s.inventory.slot1Down, s.inventory.Slot1Up, 0.1f);
         Assert.Equal(grey, frames[0].color);
         Assert.True(s.smallweapon.activeSelf);
         Assert.Null(s.inventory.weapons[1]);
@@ -119,7 +111,7 @@ public class player
         Assert.False(s.bigweapon.GetComponent<Rigidbody>().isKinematic);
         Assert.Contains(s.bigweapon, s.interactsystem.allweapons);
         Assert.False(icons[1].enabled);
-        hold(s.inventory.slot3Down, s.inventory.slot3Up, 0.1f);
+        scene.hold(s.inventory.slot3Down, s.inventory.slot3Up, 0.1f);
         Assert.False(s.smallweapon.activeSelf);
         Assert.False(animation.IsPlaying("f02_close_hand"));
     }
@@ -128,13 +120,13 @@ public class player
     public void holding_a_slot_button_fades_its_icon_and_drops_its_weapon_a_tap_only_selects()
     {
         pick(s.smallweapon);
-        hold(s.inventory.slot1Down, s.inventory.Slot1Up, 0.1f);
+        scene.hold(s.inventory.slot1Down, s.inventory.Slot1Up, 0.1f);
         Assert.Same(s.smallweapon, s.inventory.weapons[0]);
         s.inventory.slot1Down();
         Engine.Run(0.3f, 0.02f);
         Assert.InRange(s.inventory.weaponsimages[0].color.a, 0.1f, 0.5f);
         Assert.Same(s.smallweapon, s.inventory.weapons[0]);
-        hold(() => { }, s.inventory.Slot1Up, 0.3f);
+        scene.hold(() => { }, s.inventory.Slot1Up, 0.3f);
         Assert.Null(s.inventory.weapons[0]);
         Assert.False(s.inventory.full[0]);
         Assert.False(s.smallweapon.GetComponent<Rigidbody>().isKinematic);
