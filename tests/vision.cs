@@ -95,6 +95,10 @@ public class vision
         s.player.transform.position = new Vector3(0, 0, -5);
         Engine.Run(0.1f, 0.02f);
         Assert.False(s.vision.CanSeePlayer);
+        s.player.transform.position = new Vector3(0, 4, 0);
+        s.student.transform.position = new Vector3(0, 4, 6);
+        Engine.Run(0.1f, 0.02f);
+        Assert.True(s.vision.CanSeePlayer);
     }
 
     [Fact]

@@ -341,7 +341,7 @@ public class AIVisionScript : MonoBehaviour
 
     private void playerinfov()
     {
-        Vector3 targetDir = new Vector3(transform.position.x - player.position.x, transform.position.y, transform.position.z - player.position.z);
+        Vector3 targetDir = new Vector3(transform.position.x - player.position.x, transform.position.y - player.position.y, transform.position.z - player.position.z);
         RaycastHit playerray;
         float distanceint = Vector3.Distance(transform.position, player.position);
         float insidedistance = targetDir.x;
