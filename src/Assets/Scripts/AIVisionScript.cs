@@ -45,7 +45,7 @@ public class AIVisionScript : MonoBehaviour
 
     private int randomscream;
 
-    private NavMeshAgent navegation;
+    private NavMeshAgent navigation;
     private routine myroutine;
     private Animation state;
     private Movement playerscript;
@@ -54,9 +54,9 @@ public class AIVisionScript : MonoBehaviour
     void Awake()
     {
         myroutine = GetComponent<routine>();
-        navegation = GetComponent<NavMeshAgent>();
-        navegation.acceleration = 1e+13f;
-        navegation.angularSpeed = 1000;
+        navigation = GetComponent<NavMeshAgent>();
+        navigation.acceleration = 1e+13f;
+        navigation.angularSpeed = 1000;
         audioorigin = GetComponent<AudioSource>();
         state = GetComponent<Animation>();
         playerscript = player.GetComponent<Movement>();
@@ -73,14 +73,14 @@ public class AIVisionScript : MonoBehaviour
     {
 
         raycastposition = new Vector3(transform.position.x, transform.position.y + 0.1f, transform.position.z);
-        raycastassingvalues();
-        gotoexti();
+        raycastassignvalues();
+        gotoexit();
         panicalert();
         playerinfov();
         distancetoplayer = Vector3.Distance(transform.position, player.position);
         if (witness)
         {
-            if (!navegation.enabled)
+            if (!navigation.enabled)
             {
                 Vector3 targetVector = new Vector3(player.transform.position.x, transform.position.y, player.transform.position.z);
                 transform.LookAt(targetVector);
@@ -88,7 +88,7 @@ public class AIVisionScript : MonoBehaviour
 
             if (playerscript.enabled)
             {
-                StartCoroutine(scape());
+                StartCoroutine(escape());
             }
         }
 
@@ -97,7 +97,7 @@ public class AIVisionScript : MonoBehaviour
     }
 
 
-    private void raycastassingvalues()
+    private void raycastassignvalues()
     {
         rayr = Quaternion.Euler(0, 10, 0);
         rayr2 = Quaternion.Euler(0, -10, 0);
@@ -120,9 +120,9 @@ public class AIVisionScript : MonoBehaviour
     {
         if (panic)
         {
-            if (navegation.enabled == true)
+            if (navigation.enabled == true)
             {
-                if (navegation.speed >= 3)
+                if (navigation.speed >= 3)
                 {
                     state.Play("f02_newSprint_00");
                 }
@@ -149,7 +149,7 @@ public class AIVisionScript : MonoBehaviour
                 normalface.SetActive(false);
                 scaredface.SetActive(true);
                 myroutine.enabled = false;
-                navegation.enabled = false;
+                navigation.enabled = false;
                 witness = true;
                 panic = true;
 
@@ -161,7 +161,7 @@ public class AIVisionScript : MonoBehaviour
                     if (rayhit.transform.gameObject.layer == deadbodylayernumber)
                     {
                         myroutine.enabled = false;
-                        navegation.enabled = false;
+                        navigation.enabled = false;
                         founddeadbody = true;
                         panic = true;
                         Vector3 targetVector = new Vector3(rayhit.transform.position.x, transform.position.y, rayhit.transform.position.z);
@@ -182,7 +182,7 @@ public class AIVisionScript : MonoBehaviour
             if (rayhit.transform.gameObject.layer == witnesslayernumber)
             {
                 myroutine.enabled = false;
-                navegation.enabled = false;
+                navigation.enabled = false;
                 witness = true;
                 panic = true;
 
@@ -194,7 +194,7 @@ public class AIVisionScript : MonoBehaviour
                     if (rayhit.transform.gameObject.layer == deadbodylayernumber)
                     {
                         myroutine.enabled = false;
-                        navegation.enabled = false;
+                        navigation.enabled = false;
                         founddeadbody = true;
                         panic = true;
 
@@ -215,7 +215,7 @@ public class AIVisionScript : MonoBehaviour
             if (rayhit.transform.gameObject.layer == witnesslayernumber)
             {
                 myroutine.enabled = false;
-                navegation.enabled = false;
+                navigation.enabled = false;
                 witness = true;
                 panic = true;
 
@@ -227,7 +227,7 @@ public class AIVisionScript : MonoBehaviour
                     if (rayhit.transform.gameObject.layer == deadbodylayernumber)
                     {
                         myroutine.enabled = false;
-                        navegation.enabled = false;
+                        navigation.enabled = false;
                         founddeadbody = true;
                         panic = true;
 
@@ -248,7 +248,7 @@ public class AIVisionScript : MonoBehaviour
             if (rayhit.transform.gameObject.layer == witnesslayernumber)
             {
                 myroutine.enabled = false;
-                navegation.enabled = false;
+                navigation.enabled = false;
                 witness = true;
                 panic = true;
 
@@ -260,7 +260,7 @@ public class AIVisionScript : MonoBehaviour
                     if (rayhit.transform.gameObject.layer == deadbodylayernumber)
                     {
                         myroutine.enabled = false;
-                        navegation.enabled = false;
+                        navigation.enabled = false;
                         founddeadbody = true;
                         panic = true;
 
@@ -281,7 +281,7 @@ public class AIVisionScript : MonoBehaviour
             if (rayhit.transform.gameObject.layer == witnesslayernumber)
             {
                 myroutine.enabled = false;
-                navegation.enabled = false;
+                navigation.enabled = false;
                 witness = true;
                 panic = true;
 
@@ -293,7 +293,7 @@ public class AIVisionScript : MonoBehaviour
                     if (rayhit.transform.gameObject.layer == deadbodylayernumber)
                     {
                         myroutine.enabled = false;
-                        navegation.enabled = false;
+                        navigation.enabled = false;
                         founddeadbody = true;
                         panic = true;
 
@@ -312,7 +312,7 @@ public class AIVisionScript : MonoBehaviour
         randomscream = UnityEngine.Random.Range(0, 10);
     }
 
-    private void gotoexti()
+    private void gotoexit()
     {
         if (panic)
         {
@@ -322,7 +322,7 @@ public class AIVisionScript : MonoBehaviour
                 {
                     if (playerscript.enabled)
                     {
-                        StartCoroutine(scape());
+                        StartCoroutine(escape());
                     }
                 }
             }
@@ -330,7 +330,7 @@ public class AIVisionScript : MonoBehaviour
         if (panic)
         {
             if (founddeadbody)
-                StartCoroutine(scape());
+                StartCoroutine(escape());
         }
     }
 
@@ -378,12 +378,12 @@ public class AIVisionScript : MonoBehaviour
             }
         }
 
-    private IEnumerator scape()
+    private IEnumerator escape()
     {
         yield return new WaitForSeconds(3);
-        navegation.enabled = true;
-        navegation.speed = 3.5f;
-        navegation.destination = exit.position;
+        navigation.enabled = true;
+        navigation.speed = 3.5f;
+        navigation.destination = exit.position;
     }
     
     }

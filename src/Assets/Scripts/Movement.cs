@@ -3,34 +3,34 @@ using UnityEngine;
 public class Movement : MonoBehaviour
 {
     [HideInInspector]
-    public bool preesing_E;
+    public bool pressing_E;
     [HideInInspector]
-    public bool preesing_R;
+    public bool pressing_R;
     [HideInInspector]
-    public bool preesing_F;
+    public bool pressing_F;
 
     public void EDown()
     {
-        preesing_E = true;
+        pressing_E = true;
     }
     public void EUp()
     {
-        preesing_E = false;
+        pressing_E = false;
     }
     public void RDown()
     {
-        preesing_R = true;
+        pressing_R = true;
     }
     public void RUp()
     {
-        preesing_R = false;
+        pressing_R = false;
     }
     public void FDown()
     {
-        preesing_F = true;
+        pressing_F = true;
     }
     public void FUp()
     {
-        preesing_F = false;
+        pressing_F = false;
     }
 }

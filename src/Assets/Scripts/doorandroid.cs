@@ -52,7 +52,7 @@ public class doorandroid : MonoBehaviour
         indicator.transform.position = position;
         if (usable)
         {
-            if (movement.preesing_E)
+            if (movement.pressing_E)
             {
                 fillcircle.fillAmount += 0.9f * Time.deltaTime * 2.4f;
                 if (fillcircle.fillAmount == 1)

@@ -83,7 +83,7 @@ public class interactsystem : MonoBehaviour
                 indicator.SetActive(true);
                 if (pressRkey == true)
                 {
-                    if (movement.preesing_R)
+                    if (movement.pressing_R)
                     {
                         fillcircle.fillAmount += 0.9f * Time.deltaTime * 2.4f;
                     }
@@ -95,7 +95,7 @@ public class interactsystem : MonoBehaviour
 
                 if (PressFkey == true)
                 {
-                    if (movement.preesing_F)
+                    if (movement.pressing_F)
                     {
                         fillcircle.fillAmount += 0.9f * Time.deltaTime * 2.4f;
                     }
@@ -107,7 +107,7 @@ public class interactsystem : MonoBehaviour
 
                 if (pressEkey == true)
                 {
-                    if (movement.preesing_E)
+                    if (movement.pressing_E)
                     {
                         fillcircle.fillAmount += 0.9f * Time.deltaTime * 2.4f;
                     }
