@@ -47,7 +47,7 @@ public class AIVisionScript : MonoBehaviour
 
     private NavMeshAgent navigation;
     private routine myroutine;
-    private Animation state;
+    private Animation animationcom;
     private Movement playerscript;
     private inventory inventory;
 
@@ -58,7 +58,7 @@ public class AIVisionScript : MonoBehaviour
         navigation.acceleration = 1e+13f;
         navigation.angularSpeed = 1000;
         audioorigin = GetComponent<AudioSource>();
-        state = GetComponent<Animation>();
+        animationcom = GetComponent<Animation>();
         playerscript = player.GetComponent<Movement>();
         inventory = player.GetComponent<inventory>();
     }
@@ -124,7 +124,7 @@ public class AIVisionScript : MonoBehaviour
             {
                 if (navigation.speed >= 3)
                 {
-                    state.Play("f02_newSprint_00");
+                    animationcom.Play("f02_newSprint_00");
                 }
             }
             
@@ -155,7 +155,7 @@ public class AIVisionScript : MonoBehaviour
 
                 randomscreams();
                 audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
-                state.Play("f02_scaredIdle_00");
+                animationcom.Play("f02_scaredIdle_00");
             }
 
                     if (rayhit.transform.gameObject.layer == deadbodylayernumber)
@@ -169,7 +169,7 @@ public class AIVisionScript : MonoBehaviour
 
                         randomscreams();
                         audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
-                        state.Play("f02_scaredIdle_00");
+                        animationcom.Play("f02_scaredIdle_00");
                     }
         }
         return panic;
@@ -188,7 +188,7 @@ public class AIVisionScript : MonoBehaviour
 
                 randomscreams();
                 audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
-                state.Play("f02_scaredIdle_00");
+                animationcom.Play("f02_scaredIdle_00");
             }
 
                     if (rayhit.transform.gameObject.layer == deadbodylayernumber)
@@ -202,7 +202,7 @@ public class AIVisionScript : MonoBehaviour
                         audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
                         Vector3 targetVector = new Vector3(rayhit.transform.position.x, transform.position.y, rayhit.transform.position.z);
                         transform.LookAt(targetVector);
-                        state.Play("f02_scaredIdle_00");
+                        animationcom.Play("f02_scaredIdle_00");
                     }
         }
         return panic;
@@ -221,7 +221,7 @@ public class AIVisionScript : MonoBehaviour
 
                 randomscreams();
                 audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
-                state.Play("f02_scaredIdle_00");
+                animationcom.Play("f02_scaredIdle_00");
             }
 
                     if (rayhit.transform.gameObject.layer == deadbodylayernumber)
@@ -235,7 +235,7 @@ public class AIVisionScript : MonoBehaviour
                         audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
                         Vector3 targetVector = new Vector3(rayhit.transform.position.x, transform.position.y, rayhit.transform.position.z);
                         transform.LookAt(targetVector);
-                        state.Play("f02_scaredIdle_00");
+                        animationcom.Play("f02_scaredIdle_00");
                     }
         }
         return panic;
@@ -254,7 +254,7 @@ public class AIVisionScript : MonoBehaviour
 
                 randomscreams();
                 audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
-                state.Play("f02_scaredIdle_00");
+                animationcom.Play("f02_scaredIdle_00");
             }
 
                     if (rayhit.transform.gameObject.layer == deadbodylayernumber)
@@ -268,7 +268,7 @@ public class AIVisionScript : MonoBehaviour
                         audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
                         Vector3 targetVector = new Vector3(rayhit.transform.position.x, transform.position.y, rayhit.transform.position.z);
                         transform.LookAt(targetVector);
-                        state.Play("f02_scaredIdle_00");
+                        animationcom.Play("f02_scaredIdle_00");
                     }
         }
         return panic;
@@ -287,7 +287,7 @@ public class AIVisionScript : MonoBehaviour
 
                 randomscreams();
                 audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
-                state.Play("f02_scaredIdle_00");
+                animationcom.Play("f02_scaredIdle_00");
             }
 
                     if (rayhit.transform.gameObject.layer == deadbodylayernumber)
@@ -301,7 +301,7 @@ public class AIVisionScript : MonoBehaviour
                         audioorigin.PlayOneShot(screams.screamsaudioclips[randomscream]);
                         Vector3 targetVector = new Vector3(rayhit.transform.position.x, transform.position.y, rayhit.transform.position.z);
                         transform.LookAt(targetVector);
-                        state.Play("f02_scaredIdle_00");
+                        animationcom.Play("f02_scaredIdle_00");
                     }
         }
         return panic;
@@ -343,7 +343,7 @@ public class AIVisionScript : MonoBehaviour
     {
         Vector3 targetDir = new Vector3(transform.position.x - player.position.x, transform.position.y - player.position.y, transform.position.z - player.position.z);
         RaycastHit playerray;
-        float distanceint = Vector3.Distance(transform.position, player.position);
+        float distance = Vector3.Distance(transform.position, player.position);
         float insidedistance = targetDir.x;
 
 
@@ -352,14 +352,14 @@ public class AIVisionScript : MonoBehaviour
                   // Draws the raycast in the scene window.
                 if (CanSeePlayer)
                 {
-                    Debug.DrawRay(raycastposition, targetDir.normalized / -1 * distanceint, Color.green);
+                    Debug.DrawRay(raycastposition, targetDir.normalized / -1 * distance, Color.green);
                 }
                 else
                 {
-                    Debug.DrawRay(raycastposition, targetDir.normalized / -1 * distanceint, Color.red);
+                    Debug.DrawRay(raycastposition, targetDir.normalized / -1 * distance, Color.red);
                 }
 
-                if (Physics.Raycast(transform.position, targetDir.normalized / -1, out playerray, distanceint))
+                if (Physics.Raycast(transform.position, targetDir.normalized / -1, out playerray, distance))
                 {
                     // Checks to see if the raycast hits the player.
                     if(playerray.transform.gameObject.layer == Playerlayernumber && insidedistance <= 0.2f)

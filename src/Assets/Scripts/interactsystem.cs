@@ -48,7 +48,7 @@ public class interactsystem : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float distanceint = float.MaxValue;
+        float closestdistance = float.MaxValue;
         presskeytext.text = keypress;
         statetext.text = state;
 
@@ -57,9 +57,9 @@ public class interactsystem : MonoBehaviour
        
             foreach (GameObject weapon in allweapons)
             {
-                if (Vector3.Distance(weapon.transform.position, transform.position) < distanceint)
+                if (Vector3.Distance(weapon.transform.position, transform.position) < closestdistance)
                 {
-                    distanceint = Vector3.Distance(weapon.transform.position, transform.position);
+                    closestdistance = Vector3.Distance(weapon.transform.position, transform.position);
                     closestweapon = weapon;
                 }
             }
