@@ -36,7 +36,6 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         internal readonly List<Component> components = new List<Component>();
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public GameObject(string name = "GameObject")

@@ -82,7 +82,7 @@ public class AIVisionScript : MonoBehaviour
         {
             if (!navigation.enabled)
             {
-                Vector3 targetVector = new Vector3(player.transform.position.x, transform.position.y, player.transform.position.z);
+                Vector3 targetVector = new Vector3(player.position.x, transform.position.y, player.position.z);
                 transform.LookAt(targetVector);
             }
 
@@ -309,7 +309,7 @@ public class AIVisionScript : MonoBehaviour
 
     private void randomscreams()
     {
-        randomscream = UnityEngine.Random.Range(0, 10);
+        randomscream = Random.Range(0, 10);
     }
 
     private void gotoexit()
@@ -341,7 +341,7 @@ public class AIVisionScript : MonoBehaviour
 
     private void playerinfov()
     {
-        Vector3 targetDir = new Vector3(transform.position.x - player.position.x, transform.position.y - player.position.y, transform.position.z - player.position.z);
+        Vector3 targetDir = transform.position - player.position;
         RaycastHit playerray;
         float distance = Vector3.Distance(transform.position, player.position);
         float insidedistance = targetDir.x;
@@ -352,14 +352,14 @@ public class AIVisionScript : MonoBehaviour
                   // Draws the raycast in the scene window.
                 if (CanSeePlayer)
                 {
-                    Debug.DrawRay(raycastposition, targetDir.normalized / -1 * distance, Color.green);
+                    Debug.DrawRay(raycastposition, -targetDir.normalized * distance, Color.green);
                 }
                 else
                 {
-                    Debug.DrawRay(raycastposition, targetDir.normalized / -1 * distance, Color.red);
+                    Debug.DrawRay(raycastposition, -targetDir.normalized * distance, Color.red);
                 }
 
-                if (Physics.Raycast(transform.position, targetDir.normalized / -1, out playerray, distance))
+                if (Physics.Raycast(transform.position, -targetDir.normalized, out playerray, distance))
                 {
                     // Checks to see if the raycast hits the player.
                     if(playerray.transform.gameObject.layer == Playerlayernumber && insidedistance <= 0.2f)

@@ -17,7 +17,7 @@ public class camerashake : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-            transform.position = new Vector3(caminitialposition.x, caminitialposition.y, caminitialposition.z) + Random.insideUnitSphere * Time.deltaTime * cameraintensity;
+            transform.position = caminitialposition + Random.insideUnitSphere * Time.deltaTime * cameraintensity;
 
     }
 }

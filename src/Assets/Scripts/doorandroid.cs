@@ -48,8 +48,7 @@ public class doorandroid : MonoBehaviour
         indicator.SetActive(usable);
         returndistance();
         CanUsethisObject();
-        Vector3 position = Camera.main.WorldToScreenPoint(promptposition.transform.position);
-        indicator.transform.position = position;
+        indicator.transform.position = Camera.main.WorldToScreenPoint(promptposition.transform.position);
         if (usable)
         {
             if (movement.pressing_E)

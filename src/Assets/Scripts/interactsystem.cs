@@ -73,8 +73,7 @@ public class interactsystem : MonoBehaviour
         if (closestweapon != null)
         {
             Vector3 promptposition = new Vector3(closestweapon.transform.position.x,closestweapon.transform.position.y+ customYposition,closestweapon.transform.position.z);
-            Vector3 position = Camera.main.WorldToScreenPoint(promptposition);
-            indicator.transform.position = position;
+            indicator.transform.position = Camera.main.WorldToScreenPoint(promptposition);
         }
         if (closestweapon != null)
         {

@@ -130,7 +130,7 @@ public class inventory : MonoBehaviour
                     actualweapondata[selectedslot] = null;
                     weaponsrigidbodies[selectedslot].isKinematic = false;
                     full[selectedslot] = false;
-                    weapons[selectedslot].gameObject.tag = "pickable";
+                    weapons[selectedslot].tag = "pickable";
                     weapons[selectedslot].transform.SetParent(null);
                     interactsystem.allweapons.Add(weapons[selectedslot]);
                     weapons[selectedslot] = null;
@@ -159,8 +159,8 @@ public class inventory : MonoBehaviour
             {
                 case 0:
                     weaponsslots[0].color = new Color(0.5377358f, 0.5377358f, 0.5377358f, 1f);
-                    weaponsslots[1].color = new Color(1, 1, 1, 1);
-                    weaponsslots[2].color = new Color(1, 1, 1, 1);
+                    weaponsslots[1].color = Color.white;
+                    weaponsslots[2].color = Color.white;
                     if (weapons[0] != null)
                     {
                         if (actualweapondata[0].smallweapon == true)
@@ -202,9 +202,9 @@ public class inventory : MonoBehaviour
                     }
                     break;
                 case 1:
-                    weaponsslots[0].color = new Color(1, 1, 1, 1);
+                    weaponsslots[0].color = Color.white;
                     weaponsslots[1].color = new Color(0.5377358f, 0.5377358f, 0.5377358f, 1f);
-                    weaponsslots[2].color = new Color(1, 1, 1, 1);
+                    weaponsslots[2].color = Color.white;
                     if (weapons[0] != null)
                     {
                         if (actualweapondata[0].smallweapon == true)
@@ -246,8 +246,8 @@ public class inventory : MonoBehaviour
                     }
                     break;
                 case 2:
-                    weaponsslots[0].color = new Color(1, 1, 1, 1);
-                    weaponsslots[1].color = new Color(1, 1, 1, 1);
+                    weaponsslots[0].color = Color.white;
+                    weaponsslots[1].color = Color.white;
                     weaponsslots[2].color = new Color(0.5377358f, 0.5377358f, 0.5377358f, 1f);
 
                     if (weapons[0] != null)
@@ -291,9 +291,9 @@ public class inventory : MonoBehaviour
                     }
                     break;  
                 case 4:
-                    weaponsslots[0].color = new Color(1, 1, 1, 1);
-                    weaponsslots[1].color = new Color(1, 1, 1, 1);
-                    weaponsslots[2].color = new Color(1, 1, 1, 1);
+                    weaponsslots[0].color = Color.white;
+                    weaponsslots[1].color = Color.white;
+                    weaponsslots[2].color = Color.white;
                     if (weapons[0] != null)
                     {
                         if (actualweapondata[0].smallweapon == true)
